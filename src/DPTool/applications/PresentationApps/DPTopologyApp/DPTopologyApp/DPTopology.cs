@@ -56,7 +56,7 @@ namespace DPTopologyApp
 
         public object Clone()
         {
-            throw new NotImplementedException();
+            return MemberwiseClone();
         }
 
         #endregion
