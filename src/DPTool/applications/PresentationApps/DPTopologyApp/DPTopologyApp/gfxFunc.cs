@@ -46,7 +46,7 @@ namespace DPTopologyApp
                     for (int i = 0; i < topologies.topologyList.Length; i++)
                         topologies.topologyList[i] = new DPTopology();
 
-                    service.GetDPTopology(ref topologies.totalPorts, (ServiceLibrary.DPTopology[])topologies.topologyList);
+                    service.GetDPTopology(ref topologies.totalPorts, topologies.topologyList);
                 }
             }
             else if (2u == topologies.IsServiceReq) // set topology
@@ -94,7 +94,7 @@ namespace DPTopologyApp
             }
             else
             {
-                chipID = (ulong)fm.eFamilyName;
+                chipID = fm.eFamilyName;
             }
             return chipID;
         } //Get Chipset ID
